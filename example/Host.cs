@@ -24,7 +24,7 @@ public static class Host
 	public static string Run(string line)
 	{
 		if (line != null && !Act(line)) { return "No " + line + " here."; }
-		Input.heldKey = line == "Escape" ? KeyCode.Escape : KeyCode.None;
+		Input.heldKey = Input.downKey = line == "Escape" ? KeyCode.Escape : KeyCode.None;
 		while (Frame() || MonoBehaviour.Running.Count > 0)
 		{
 		}
@@ -55,7 +55,7 @@ public static class Host
 
 	static MethodInfo Handler(Component c, string name) => c.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, Type.EmptyTypes);
 
-	// Objects that a Start makes start in the same frame; a key is held for one frame.
+	// Objects that a Start makes start in the same frame; a key is held for the line's frames.
 	static bool Frame()
 	{
 		var waiting = MonoBehaviour.Running.ToList();
@@ -65,7 +65,7 @@ public static class Host
 			if (all[i].activeInHierarchy && s_started.Add(all[i])) { all[i].SendMessage("Start"); }
 		}
 		foreach (var go in all.Where(g => g.activeInHierarchy).ToList()) { go.SendMessage("Update"); }
-		Input.heldKey = KeyCode.None;
+		Input.downKey = KeyCode.None;
 		foreach (var routine in waiting)
 		{
 			if (!routine.MoveNext()) { MonoBehaviour.Running.Remove(routine); }

@@ -27,7 +27,7 @@ public class ActList : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			Game.Instance.LoadLevel("Start");
 		}

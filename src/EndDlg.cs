@@ -69,8 +69,10 @@ public class EndDlg : MonoBehaviour
 		}
 
 
-		// Reloads the current scene after the win or loss has been recorded.
-		Application.LoadLevel (Application.loadedLevel);
+		// Reloads the current scene after the win or loss has been recorded, unless the part is done.
+		if (Game.Instance.CurrentLevel <= 170) {
+			Application.LoadLevel (Application.loadedLevel);
+		}
 	}
 
 	public void OnBuyFull ()

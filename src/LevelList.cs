@@ -20,7 +20,7 @@ public class LevelList : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			Game.Instance.LoadLevel("SelectPart");
 		}

@@ -128,8 +128,9 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static KeyCode heldKey;
+		public static KeyCode heldKey, downKey;
 		public static bool GetKey(KeyCode key) => key == heldKey;
+		public static bool GetKeyDown(KeyCode key) => key == downKey;
 	}
 
 	public static class AudioListener { public static float volume = 1.0f; }
@@ -143,12 +144,8 @@ namespace UnityEngine
 		public static string loadedLevelName { get; private set; }
 		public static int loadedLevel => s_levels.IndexOf(loadedLevelName);
 
-		// The host loads after the frame. Of two loads in a frame the first stands: after a part's
-		// last win, the part list, not the reload.
-		public static void LoadLevel(string name)
-		{
-			if (s_pending == null) { s_pending = name; }
-		}
+		// The host loads after the frame; the last load of a frame stands.
+		public static void LoadLevel(string name) => s_pending = name;
 
 		public static void LoadLevel(int index) => LoadLevel(s_levels[index]);
 
