@@ -10,9 +10,7 @@ public class ActItem : MonoBehaviour {
 	void Start () {
 		m_hader.text = "Part "+m_iActId;
 		// Saved progress for this part, or 0 if none is stored, shown against 170 levels.
-		int levelId = Game.Instance.GetPartProgress(m_iActId);
-
-		m_progress.text = levelId + " / 170";
+		m_progress.text = Game.Instance.GetPartProgress(m_iActId) + " / 170";
 	}
 	
 	// Update is called once per frame
