@@ -68,9 +68,7 @@ public class Game
 
 	public int	GetPartProgress(int iPartId)
 	{
-		int progress = PlayerPrefs.GetInt("part_" + iPartId, 0);
-
-		return progress;
+		return PlayerPrefs.GetInt("part_" + iPartId, 0);
 	}
 
 	public int	GetLevelId()
